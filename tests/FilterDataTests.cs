@@ -4,9 +4,10 @@ using Mono.Data.Sqlite;
 using GeneXus.Programs;
 using Xunit;
 
-public class FilterDataTests
+[CollectionDefinition("tests.db")]
+public class TestDatabase : ICollectionFixture<TestDatabase>
 {
-   static FilterDataTests( )
+   public TestDatabase( )
    {
       File.Delete("tests.db");
       using ( SqliteConnection db = new SqliteConnection("Data Source=tests.db") )
@@ -21,7 +22,11 @@ public class FilterDataTests
          cmd.ExecuteNonQuery();
       }
    }
+}
 
+[Collection("tests.db")]
+public class FilterDataTests
+{
    static string[] Run( string ddoName, string searchTxt )
    {
       string options, optionsDesc, indexes;
