@@ -176,7 +176,7 @@ namespace GeneXus.Data.NTier
       IGxContext context;
       IDataStoreHelper helper;
       Object[] buffers;
-      ICursor[] cursors;
+      Cursor[] cursors;
       Object[][] constraints;
 
       public DataStoreProvider( IGxContext context, IDataStoreHelper helper, Object[] buffers )
@@ -184,7 +184,7 @@ namespace GeneXus.Data.NTier
          this.context = context;
          this.helper = helper;
          this.buffers = buffers;
-         cursors = helper.getCursors();
+         cursors = Array.ConvertAll(helper.getCursors(), c => (Cursor)c);
          constraints = new Object[cursors.Length][];
       }
 
@@ -195,7 +195,7 @@ namespace GeneXus.Data.NTier
 
       public void execute( int cursor, Object[] parms )
       {
-         Cursor c = (Cursor)cursors[cursor];
+         Cursor c = cursors[cursor];
          Object[] stmt = helper.getDynamicStatement(cursor, context, constraints[cursor]);
          short[] leftOut = (short[])stmt[1];
          c.command = context.GetDataStore("Default").Connection.CreateCommand();
@@ -216,12 +216,12 @@ namespace GeneXus.Data.NTier
 
       public int getStatus( int cursor )
       {
-         return ((Cursor)cursors[cursor]).status;
+         return cursors[cursor].status;
       }
 
       public void readNext( int cursor )
       {
-         Cursor c = (Cursor)cursors[cursor];
+         Cursor c = cursors[cursor];
          c.status = c.reader.Read() ? 0 : 101;
          if ( c.status == 0 )
             helper.getResults(cursor, c, (Object[])buffers[cursor]);
@@ -229,7 +229,7 @@ namespace GeneXus.Data.NTier
 
       public void close( int cursor )
       {
-         Cursor c = (Cursor)cursors[cursor];
+         Cursor c = cursors[cursor];
          if ( c.reader != null )
             c.reader.Dispose();
          if ( c.command != null )
