@@ -107,6 +107,7 @@ namespace GeneXus.Programs {
          AV21OptionsDesc = new GxSimpleCollection<string>();
          AV23OptionIndexes = new GxSimpleCollection<string>();
          new wwpbaseobjects.loadwwpcontext(context ).execute( out  AV9WWPContext) ;
+         AV32SecUserId = AV9WWPContext.gxTpr_Userid;
          S111 ();
          if ( returnInSub )
          {

@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using Mono.Data.Sqlite;
+using GeneXus.Application;
+using GeneXus.Data.NTier;
+using GeneXus.Http;
 using GeneXus.Programs;
 using Xunit;
 
@@ -27,10 +30,10 @@ public class TestDatabase : ICollectionFixture<TestDatabase>
 [Collection("tests.db")]
 public class FilterDataTests
 {
-   static string[] Run( string ddoName, string searchTxt )
+   static string[] Run( string ddoName, string searchTxt, GxContext context = null )
    {
       string options, optionsDesc, indexes;
-      new seleccionarcorredorgetfilterdata().execute(ddoName, searchTxt, "", out options, out optionsDesc, out indexes);
+      (context == null ? new seleccionarcorredorgetfilterdata() : new seleccionarcorredorgetfilterdata(context)).execute(ddoName, searchTxt, "", out options, out optionsDesc, out indexes);
       return new[] { options, optionsDesc, indexes };
    }
 
@@ -38,6 +41,10 @@ public class FilterDataTests
    public void ListsNamesStartingWithSearchTextAndCountsTheirRows( )
    {
       Assert.Equal(new[] { "[\"Juan\",\"julia\"]", "[]", "[\"2\",\"1\"]" }, Run("ddo_CorredorNombreCompleto", "ju"));
+      GxContext context = new GxContext();
+      DataStoreUtil.LoadDataStores(context);
+      ((GxSession)context.GetSession()).Set("WWPContext", "<WWPContext xmlns=\"PortalCorredores\"><UserId>7</UserId></WWPContext>");
+      Assert.Equal("[\"Juana\"]", Run("DDO_CORREDORNOMBRECOMPLETO", "ju", context)[0]);
    }
 
    [Fact]

@@ -12,6 +12,7 @@ namespace GeneXus.Programs.wwpbaseobjects {
       public void execute( out SdtWWPContext aP0_WWPContext )
       {
          aP0_WWPContext = new SdtWWPContext(context);
+         aP0_WWPContext.FromXml(context.GetSession().Get("WWPContext"), null, "WWPContext", "PortalCorredores");
       }
 
    }
