@@ -142,7 +142,7 @@ namespace GeneXus.Programs {
          AV35GXV1 = 1;
          while ( AV35GXV1 <= AV28GridState.gxTpr_Filtervalues.Count )
          {
-            AV29GridStateFilterValue = ((wwpbaseobjects.SdtWWPGridState_FilterValue)AV28GridState.gxTpr_Filtervalues.Item(AV35GXV1));
+            AV29GridStateFilterValue = AV28GridState.gxTpr_Filtervalues.Item(AV35GXV1);
             if ( StringUtil.StrCmp(AV29GridStateFilterValue.gxTpr_Name, "TFCORREDORNOMBRECOMPLETO") == 0 )
             {
                AV11TFCorredorNombreCompleto = AV29GridStateFilterValue.gxTpr_Value;
@@ -151,7 +151,7 @@ namespace GeneXus.Programs {
             {
                AV12TFCorredorNombreCompleto_Sel = AV29GridStateFilterValue.gxTpr_Value;
             }
-            AV35GXV1 = (int)(AV35GXV1+1);
+            AV35GXV1 = AV35GXV1+1;
          }
       }
 
@@ -189,7 +189,7 @@ namespace GeneXus.Programs {
                BRK3C2 = false;
                A31PCCorredorId = P003C2_A31PCCorredorId[0];
                A141SecUserId = P003C2_A141SecUserId[0];
-               AV25count = (long)(AV25count+1);
+               AV25count = AV25count+1;
                BRK3C2 = true;
                pr_default.readNext(0);
             }
@@ -197,7 +197,7 @@ namespace GeneXus.Programs {
             {
                AV17Option = A26CorredorNombreCompleto;
                AV18Options.Add(AV17Option, 0);
-               AV23OptionIndexes.Add(StringUtil.Trim( context.localUtil.Format( (decimal)(AV25count), "Z,ZZZ,ZZZ,ZZ9")), 0);
+               AV23OptionIndexes.Add(StringUtil.Trim( context.localUtil.Format( AV25count, "Z,ZZZ,ZZZ,ZZ9")), 0);
             }
             if ( AV18Options.Count == 50 )
             {
