@@ -240,7 +240,6 @@ namespace GeneXus.Programs {
          AV12TFCorredorNombreCompleto_Sel = "";
          AV37Seleccionarcorredords_1_tfcorredornombrecompleto = "";
          AV38Seleccionarcorredords_2_tfcorredornombrecompleto_sel = "";
-         scmdbuf = "";
          lV37Seleccionarcorredords_1_tfcorredornombrecompleto = "";
          A26CorredorNombreCompleto = "";
          P003C2_A31PCCorredorId = new long[1] ;
@@ -263,7 +262,6 @@ namespace GeneXus.Programs {
       private int AV35GXV1 ;
       private long A31PCCorredorId ;
       private long AV25count ;
-      private String scmdbuf ;
       private bool returnInSub ;
       private bool BRK3C2 ;
       private bool n26CorredorNombreCompleto ;
@@ -289,8 +287,6 @@ namespace GeneXus.Programs {
       private short[] P003C2_A141SecUserId ;
       private String[] P003C2_A26CorredorNombreCompleto ;
       private bool[] P003C2_n26CorredorNombreCompleto ;
-      private String aP3_OptionsJson ;
-      private String aP4_OptionsDescJson ;
       private String aP5_OptionIndexesJson ;
       private GxSimpleCollection<string> AV18Options ;
       private GxSimpleCollection<string> AV21OptionsDesc ;
