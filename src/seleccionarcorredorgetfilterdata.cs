@@ -181,8 +181,6 @@ namespace GeneXus.Programs {
             A141SecUserId = P003C2_A141SecUserId[0];
             A26CorredorNombreCompleto = P003C2_A26CorredorNombreCompleto[0];
             n26CorredorNombreCompleto = P003C2_n26CorredorNombreCompleto[0];
-            A26CorredorNombreCompleto = P003C2_A26CorredorNombreCompleto[0];
-            n26CorredorNombreCompleto = P003C2_n26CorredorNombreCompleto[0];
             AV25count = 0;
             while ( (pr_default.getStatus(0) != 101) && ( StringUtil.StrCmp(P003C2_A26CorredorNombreCompleto[0], A26CorredorNombreCompleto) == 0 ) )
             {
@@ -202,7 +200,7 @@ namespace GeneXus.Programs {
             if ( AV18Options.Count == 50 )
             {
                /* Exit For each command. Update data (if necessary), close cursors & exit. */
-               if (true) break;
+               break;
             }
             if ( ! BRK3C2 )
             {
